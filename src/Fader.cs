@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Made by Initiate.Fade. Once start is set, fades fadeColor in over the screen by fadeDamp per
+/// second, loads fadeScene by name, then fades back out and destroys itself: SceneTransition's shape.
+/// </summary>
+public class Fader : MonoBehaviour
+{
+    public bool start = false;
+    public float fadeDamp = 0.0f;
+    public string fadeScene;
+    public Color fadeColor;
+
+    private bool mFadingIn = false;
+    private float mAlpha = 0.0f;
+
+    private void OnEnable()
+    {
+        SceneManager.sceneLoaded += OnLevelFinishedLoading;
+    }
+
+    private void OnDisable()
+    {
+        SceneManager.sceneLoaded -= OnLevelFinishedLoading;
+    }
+
+    void OnGUI()
+    {
+        if (!start)
+        {
+            return;
+        }
+
+        mAlpha += (mFadingIn ? -fadeDamp : fadeDamp) * Time.deltaTime;
+        mAlpha = Mathf.Clamp(mAlpha, 0.0f, 1.0f);
+
+        GUI.color = new Color(fadeColor.r, fadeColor.g, fadeColor.b, mAlpha);
+        Texture2D Tex = new Texture2D(1, 1);
+        Tex.SetPixel(0, 0, fadeColor);
+        Tex.Apply();
+        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Tex);
+        if (!mFadingIn && mAlpha == 1)
+        {
+            SceneManager.LoadScene(fadeScene);
+            // Kept across the load so the same object fades the new scene in.
+            DontDestroyOnLoad(gameObject);
+        }
+        else if (mFadingIn && mAlpha == 0)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    private void OnLevelFinishedLoading(Scene scene, LoadSceneMode mode)
+    {
+        mFadingIn = true;
+    }
+}

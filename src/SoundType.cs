@@ -1,0 +1,4 @@
+/// <summary>
+/// Which AudioManager setting a VolumeScaler follows.
+/// </summary>
+public enum SoundType { FX, Music }
