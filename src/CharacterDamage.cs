@@ -75,8 +75,8 @@ public class CharacterDamage : MonoBehaviour
                 }
             }
 
-            // The argument is 0 at full charge and falls to -shieldDurationMax when empty.
-            shieldBreakScript.ChangeColor(shieldChargeDuration - shieldDurationMax);
+            // The argument is the drained part: 0 at full charge, 1 when empty.
+            shieldBreakScript.ChangeColor((shieldDurationMax - shieldChargeDuration) / shieldDurationMax);
         }
 
 
