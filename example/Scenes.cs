@@ -47,6 +47,7 @@ public static class Scenes
         Box(Spawn("Spikes", -5, 0), 1, 1).gameObject.tag = "LethalOnTouch";
 
         var music = Spawn("Music", 0, 0).AddComponent<AudioSource>();
+        music.volume = 0.8f;
         Host.Set(music.gameObject.AddComponent<VolumeScaler>(), "SoundType", SoundType.Music);
         Host.Set(music.gameObject.AddComponent<RandomSceneMusic>(), "MusicClips", new[] { new AudioClip { name = "Theme A" }, new AudioClip { name = "Theme B" } });
         Host.Set(music.gameObject.AddComponent<AudioPlayDelayed>(), "mDelay", 1f);
