@@ -227,10 +227,10 @@ public class CameraController : MonoBehaviour
     }
 
     /// <summary>
-    /// Divides the known distance by the cosine of angle.
+    /// Divides the known distance by the cosine of angle, given in degrees as eulerAngles reads.
     /// </summary>
     private float DistanceCalcCos(float angle, float distanceKnown){
-        float distanceSought = (distanceKnown / Mathf.Cos(angle));
+        float distanceSought = (distanceKnown / Mathf.Cos(angle * Mathf.Deg2Rad));
         return distanceSought;
     }
     #endregion

@@ -138,6 +138,8 @@ public class GameTests
         Assert.Equal((At("Player1").x + At("Player2").x) / 2, At("Main Camera").x, 2);
         // A height of at least 10 above the players, plus the camera's own y offset of 10.
         Assert.True(At("Main Camera").y >= 20);
+        // Back along z by its height over the cosine of its 45 degree pitch, plus the z offset of -30.
+        Assert.Equal(At("Main Camera").y / MathF.Cos(MathF.PI / 4) - 30, At("Main Camera").z, 2);
     }
 
     [Fact]
