@@ -14,6 +14,7 @@ public class Fader : MonoBehaviour
 
     private bool mFadingIn = false;
     private float mAlpha = 0.0f;
+    private Texture2D mFadeTexture;
 
     private void OnEnable()
     {
@@ -32,14 +33,22 @@ public class Fader : MonoBehaviour
             return;
         }
 
-        mAlpha += (mFadingIn ? -fadeDamp : fadeDamp) * Time.deltaTime;
+        // OnGUI runs for several events a frame; the fade advances once, on the repaint.
+        if (Event.current.type == EventType.Repaint)
+        {
+            mAlpha += (mFadingIn ? -fadeDamp : fadeDamp) * Time.deltaTime;
+        }
         mAlpha = Mathf.Clamp(mAlpha, 0.0f, 1.0f);
 
         GUI.color = new Color(fadeColor.r, fadeColor.g, fadeColor.b, mAlpha);
-        Texture2D Tex = new Texture2D(1, 1);
-        Tex.SetPixel(0, 0, fadeColor);
-        Tex.Apply();
-        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Tex);
+        // Made once for the whole fade, not on each GUI event.
+        if (mFadeTexture == null)
+        {
+            mFadeTexture = new Texture2D(1, 1);
+            mFadeTexture.SetPixel(0, 0, fadeColor);
+            mFadeTexture.Apply();
+        }
+        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), mFadeTexture);
         if (!mFadingIn && mAlpha == 1)
         {
             SceneManager.LoadScene(fadeScene);
@@ -48,6 +57,7 @@ public class Fader : MonoBehaviour
         }
         else if (mFadingIn && mAlpha == 0)
         {
+            Destroy(mFadeTexture);
             Destroy(gameObject);
         }
     }

@@ -9,6 +9,7 @@ public class SceneTransition : MonoBehaviour
     private float mFadeTime;
     private float mFadeRate;
     private float mFade;
+    private Texture2D mFadeTexture;
 
     private VolumeScaler[] mVolumeScalers;
     private float[] mStartingVolumeScale;
@@ -33,6 +34,10 @@ public class SceneTransition : MonoBehaviour
         // A time of 1 gives a rate of 1, so a full fade takes about one second.
         mFadeRate = 1.0f / mFadeTime;
         mFade = 0.0f;
+        // Made once for the whole fade, not on each GUI event.
+        mFadeTexture = new Texture2D(1, 1);
+        mFadeTexture.SetPixel(0, 0, mFadeColor);
+        mFadeTexture.Apply();
 
         SetupVolumeScaling();
     }
@@ -71,13 +76,17 @@ public class SceneTransition : MonoBehaviour
 
     void OnGUI()
     {
-        if (mFadingOut)
+        // OnGUI runs for several events a frame; the fade advances once, on the repaint.
+        if (Event.current.type == EventType.Repaint)
         {
-            mFade += mFadeRate * Time.deltaTime;
-        }
-        else
-        {
-            mFade -= mFadeRate * Time.deltaTime;
+            if (mFadingOut)
+            {
+                mFade += mFadeRate * Time.deltaTime;
+            }
+            else
+            {
+                mFade -= mFadeRate * Time.deltaTime;
+            }
         }
 
         // Clamping makes the exact comparisons with 1 and 0 below reachable.
@@ -88,11 +97,7 @@ public class SceneTransition : MonoBehaviour
         SetVolumeScaling(Scaling);
 
         GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, mFade);
-        Texture2D Tex;
-        Tex = new Texture2D(1, 1);
-        Tex.SetPixel(0, 0, mFadeColor);
-        Tex.Apply();
-        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Tex);
+        GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), mFadeTexture);
         if (mFadingOut && mFade == 1)
         {
             Debug.Log(mNewScene);
@@ -102,6 +107,7 @@ public class SceneTransition : MonoBehaviour
         }
         else if (!mFadingOut && mFade == 0)
         {
+            Destroy(mFadeTexture);
             Destroy(gameObject);
         }
     }

@@ -73,6 +73,17 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType { Layout, Repaint }
+
+    /// <summary>
+    /// The host sends OnGUI once a frame, as the repaint event.
+    /// </summary>
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type { get { return EventType.Repaint; } }
+    }
+
     public class Texture : Object { }
 
     public class Texture2D : Texture
