@@ -73,7 +73,7 @@ namespace UnityEngine
         }
     }
 
-    public enum EventType { Layout, Repaint }
+    public enum EventType { Repaint }
 
     /// <summary>
     /// The host sends OnGUI once a frame, as the repaint event.
