@@ -186,20 +186,17 @@ public class CameraController : MonoBehaviour
         var zOrder = Players.OrderByDescending(p =>p.position.z);
         var xOrder = Players.OrderByDescending(p => p.position.x);
 
-        // Despite the names, xSpace is the player spread along z and ySpace the spread along x.
-        float xSpace = zOrder.First().position.z - zOrder.Last().position.z;
-        float ySpace = xOrder.First().position.x - xOrder.Last().position.x;
-
-        float dif = zOrder.First().position.z - zOrder.Last().position.z;
+        float zSpace = zOrder.First().position.z - zOrder.Last().position.z;
+        float xSpace = xOrder.First().position.x - xOrder.Last().position.x;
 
         // Wider z spread lowers the buffer, e.g. buffer 10 with a spread of 20 gives yMod 0.
-        yMod -= dif*.5f;
+        yMod -= zSpace*.5f;
 
        //calc height for camera
-       var Hincrement = (-(xSpace + 5f) / 2f) / Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad) - yMod;
+       var Hincrement = (-(zSpace + 5f) / 2f) / Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad) - yMod;
        // Both values are negative; the more negative one wins. Example with fov 60 and a z spread
        // of 20: Hincrement about -21.7 and Wincrement about -14.3, so the height is 21.7.
-       var Wincrement = ((-(ySpace / cam.aspect + 5f)) / 2) / Mathf.Tan(cam.fieldOfView * .5f * Mathf.Deg2Rad) - edgeBufferWidth;
+       var Wincrement = ((-(xSpace / cam.aspect + 5f)) / 2) / Mathf.Tan(cam.fieldOfView * .5f * Mathf.Deg2Rad) - edgeBufferWidth;
        shipWidth = (Hincrement < Wincrement) ? Hincrement : Wincrement;   
 
         //stop camera from zooming too close
