@@ -179,7 +179,7 @@ public class CameraController : MonoBehaviour
         DesiredPos = Vector3.zero;
 
         //CAMERA FOV
-        float shipWidth = 0;
+        float increment = 0;
 
         float yMod = edgeBufferHeight;
 
@@ -197,13 +197,13 @@ public class CameraController : MonoBehaviour
        // Both values are negative; the more negative one wins. Example with fov 60 and a z spread
        // of 20: Hincrement about -21.7 and Wincrement about -14.3, so the height is 21.7.
        var Wincrement = ((-(xSpace / cam.aspect + 5f)) / 2) / Mathf.Tan(cam.fieldOfView * .5f * Mathf.Deg2Rad) - edgeBufferWidth;
-       shipWidth = (Hincrement < Wincrement) ? Hincrement : Wincrement;   
+       increment = (Hincrement < Wincrement) ? Hincrement : Wincrement;   
 
         //stop camera from zooming too close
         var yOrder = Players.OrderByDescending(p => p.position.y);
         // Last of a descending order, so this is the player with the lowest y.
-        Transform heighestPlayer = yOrder.Last();
-        float elevationAngle = DistanceCalcCos(transform.rotation.eulerAngles.x, (transform.position.y - heighestPlayer.position.y));
+        Transform lowestPlayer = yOrder.Last();
+        float zDistance = DistanceCalcCos(transform.rotation.eulerAngles.x, (transform.position.y - lowestPlayer.position.y));
 
         for (int i = 0; i < Players.Count; i++)
         {
@@ -211,15 +211,15 @@ public class CameraController : MonoBehaviour
         }
 
         // Caps the value at -10, so the camera height is never below 10.
-        if (shipWidth > -10){
-            shipWidth = -10;
+        if (increment > -10){
+            increment = -10;
         }
         
         DesiredPos = DesiredPos / Players.Count;
         
 
-        DesiredPos.y = -shipWidth;
-        DesiredPos.z += elevationAngle;
+        DesiredPos.y = -increment;
+        DesiredPos.z += zDistance;
 
     }
 
