@@ -20,8 +20,8 @@ public class ShieldBreakGraphic : MonoBehaviour
         shieldRenderer.material.color = targetColor;
     }
 
-    public void ChangeColor(float healthPercentage)
+    public void ChangeColor(float breakPercentage)
     {
-        ChangeColor(flawlessColor - (healthPercentage * (flawlessColor - breakColor)));
+        ChangeColor(flawlessColor - (breakPercentage * (flawlessColor - breakColor)));
     }
 }
