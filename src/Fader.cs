@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Made by Initiate.Fade. Once start is set, fades fadeColor in over the screen by fadeDamp per
-/// second, loads fadeScene by name, then fades back out and destroys itself: SceneTransition's shape.
+/// second, loads fadeScene by name, then fades back out and destroys itself.
 /// </summary>
 public class Fader : MonoBehaviour
 {
